@@ -41,13 +41,13 @@ namespace Plugin
 			// Регистрация сервиса для работы с группами продуктов
 			builder.RegisterType<ProductGroupService>().As<Plugin.App.Services.IProductGroupService>().SingleInstance();
 			
-			// Base URL and one-minute timeout for the push client; null JSON fields are dropped
-			// from requests.
+			// Base URL (PUSHWOOSH_BASE_URL when set) and one-minute timeout for the push client;
+			// null JSON fields are dropped from requests.
 			builder.RegisterModule(new Clients.General.HttpClient.DI.AutofacHttpClientModule
 			{
 				HttpClientOptions = new Clients.General.HttpClient.Models.Configurations.HttpClientOptions
 				{
-					BaseUrl = "https://api.pushwoosh.com/json/1.3/",
+					BaseUrl = Environment.GetEnvironmentVariable("PUSHWOOSH_BASE_URL") ?? "https://api.pushwoosh.com/json/1.3/",
 					Timeout = 1.ToMinutes()
 				},
 				JsonConvertOptions = new Clients.General.HttpClient.Models.Configurations.JsonConvertOptions
