@@ -4,7 +4,3 @@ namespace Resto.Front.Api.UI;
 public interface IViewManager
 {
 }
-
-public class ViewManager : IViewManager
-{
-}
