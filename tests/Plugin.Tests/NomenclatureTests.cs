@@ -26,12 +26,14 @@ public class NomenclatureTests
 		var restaurant = plugin.Restaurant;
 		INomenclatureService nomenclature = plugin.Resolve<INomenclatureService>();
 		KitchenOrderProductItem steakItem = new() {Product = restaurant.Steak};
+		KitchenOrderProductItem breadItem = new() {Product = new Resto.Front.Api.Data.Assortment.Product {Name = "Хлеб"}};
 
 		Assert.True(nomenclature.ProductAvailable(restaurant.LatteItem));
 		Assert.False(nomenclature.ProductAvailable(steakItem));
+		Assert.False(nomenclature.ProductAvailable(breadItem));
 		Assert.False(nomenclature.ProductAvailable(restaurant.CompoundItem));
 		Assert.Equal(new[] {restaurant.LatteItem},
-			nomenclature.ProductsAvailable(new IKitchenOrderCookingItem[] {steakItem, restaurant.LatteItem, restaurant.CompoundItem}));
+			nomenclature.ProductsAvailable(new IKitchenOrderCookingItem[] {steakItem, breadItem, restaurant.LatteItem, restaurant.CompoundItem}));
 		Assert.Empty(nomenclature.ProductsAvailable(new[] {steakItem}));
 		Assert.Empty(nomenclature.ProductsAvailable(Array.Empty<IKitchenOrderCookingItem>()));
 	}

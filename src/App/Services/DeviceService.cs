@@ -71,9 +71,10 @@ public class DeviceService : IDeviceService
 				}
 				catch (Exception exception)
 				{
-					// A read failure, including the one raised when disposal closes the port, only
-					// ends the loop; the observer gets no OnError or OnCompleted.
+					// A read failure ends the loop and reaches the observer as OnError; after disposal
+					// closes the port, the observer is already detached.
 					_logger.Error(exception, "[{service}] Read line: {error}", nameof(DeviceService), exception.Message);
+					observer.OnError(exception);
 				}
 			});
 

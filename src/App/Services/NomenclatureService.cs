@@ -63,8 +63,8 @@ public class NomenclatureService : INomenclatureService
 
 		Dictionary<Guid, string> categories = GetCategories();
 
-		// A product with a null category throws here.
-		return categories.TryGetValue(product.Product.Category.Id, out _);
+		// A product with no category is never on sale.
+		return product.Product.Category != null && categories.TryGetValue(product.Product.Category.Id, out _);
 	}
 
 	public IReadOnlyList<IKitchenOrderCookingItem> ProductsAvailable(IEnumerable<IKitchenOrderCookingItem> kitchenItems)
@@ -78,7 +78,7 @@ public class NomenclatureService : INomenclatureService
 		// Non-product items are dropped even when their category would match.
 		foreach (IKitchenOrderProductItem item in kitchenItems.OfType<IKitchenOrderProductItem>())
 		{
-			if (categories.TryGetValue(item.Product.Category.Id, out _))
+			if (item.Product.Category != null && categories.TryGetValue(item.Product.Category.Id, out _))
 			{
 				resultItems.Add(item);
 			}

@@ -135,19 +135,23 @@ public class ConfigurationViewModel : ReactiveObject, IRoutableViewModel, IEnabl
     private IObservable<Unit> LoadConfiguration()
     {
         // The configuration read and the port query run on a pool thread;
-        // RxApp.MainThreadScheduler only controls where the completion is signalled, not where
-        // these assignments happen.
+        // RxApp.MainThreadScheduler only controls where the completion is signalled, so the bound
+        // properties are set through the view's dispatcher when there is one.
         return Observable.StartAsync(
             () => Task.Factory.StartNew(() =>
             {
                 var configuration = _configurationService.Get();
+                var ports = new ObservableCollection<string>(_deviceService.GetAccessComPorts());
 
                 // The port list is assigned before the selected port so that a bound selector
                 // already holds the saved name when the selection arrives. If the saved port is
                 // absent from the list, the selection has nothing to match.
-                AccessedSerialPorts = new ObservableCollection<string>(_deviceService.GetAccessComPorts());
-                
-                SelectedSerialPort = configuration.SerialPortName;
+                Action assign = () =>
+                {
+                    AccessedSerialPorts = ports;
+                    SelectedSerialPort = configuration.SerialPortName;
+                };
+                if (Dispatcher is { } dispatcher) dispatcher.Invoke(assign); else assign();
             }),
             RxApp.MainThreadScheduler);
     }
