@@ -45,7 +45,7 @@ public class StickPrinterService : IStickPrinterService
 		_operationService.Print(printerRef, GetPrinterDocument(kitchenOrder, position));
 	}
 
-	private Document GetPrinterDocument(in IKitchenOrder kitchenOrder, in IKitchenOrderCookingItem position)
+	private Document GetPrinterDocument(IKitchenOrder kitchenOrder, IKitchenOrderCookingItem position)
 	{
 		Document document = new()
 		{
